@@ -2,6 +2,8 @@ using Ixdalin.Ace.Bootstrapper.Common;
 using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
 using Ixdalin.Ace.Bootstrapper.Common.Models;
 
+[assembly: BootstrapperApplication(typeof(Ixdalin.Ace.Bootstrapper.XProtectPlugin.AceXProtectPluginBootstrapper))]
+
 namespace Ixdalin.Ace.Bootstrapper.XProtectPlugin
 {
     /// <summary>

@@ -11,7 +11,7 @@ namespace Ixdalin.Ace.Bootstrapper.XProtectPlugin
     /// </summary>
     public partial class App : Application
     {
-        protected override void OnStartup(StartupEventArgs e)
+        protected override void OnStartup(System.Windows.StartupEventArgs e)
         {
             base.OnStartup(e);
 

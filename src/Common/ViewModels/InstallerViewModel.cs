@@ -1,0 +1,14 @@
+using Ixdalin.Ace.Bootstrapper.Common.Models;
+
+namespace Ixdalin.Ace.Bootstrapper.Common.ViewModels
+{
+    public class InstallerViewModel
+    {
+        public InstallerViewModel(BootstrapperModel model)
+        {
+            Model = model;
+        }
+
+        public BootstrapperModel Model { get; }
+    }
+}
