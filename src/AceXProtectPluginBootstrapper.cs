@@ -15,10 +15,9 @@ namespace Ixdalin.Ace.Bootstrapper.XProtectPlugin
         public AceXProtectPluginBootstrapper()
         {
             // The id must match the package id in the bundle, or no package is treated as core.
-            var installSpecificationBuilder = new InstallSpecificationBuilder()
-                .WithCorePackageIds(new[] { "AmsXProtectPluginSetup" });
-
-            InstallSpecification = installSpecificationBuilder.AsInstallSpecification();
+            InstallSpecification = new InstallSpecificationBuilder()
+                .WithCorePackageIds(new[] { "AmsXProtectPluginSetup" })
+                .AsInstallSpecification();
         }
 
         protected override InstallSpecification InstallSpecification { get; }
