@@ -35,7 +35,7 @@ namespace Ixdalin.Ace.Bootstrapper.XProtectPlugin
 
                 bundle.Packages = new[]
                 {
-                   new Package
+                    new Package
                     {
                         // Must equal the core package id given to the install strategy above.
                         Id = "AmsXProtectPluginSetup",
